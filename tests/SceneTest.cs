@@ -1,0 +1,32 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The engine stand-in's state is static: each test starts from a fresh scene and fresh statics.
+/// </summary>
+public abstract class SceneTest {
+	protected SceneTest() {
+		Host.Reset();
+		AudioController.Reset();
+		EnableDebug.isDebugMode = EnableDebug.pressedP1 = EnableDebug.pressedO1 = EnableDebug.pressedO2 = EnableDebug.pressedP2 = false;
+	}
+
+	protected static T Find<T>(string name) where T : Component {
+		return GameObject.Find(name).GetComponent<T>();
+	}
+
+	// Holds the keys for that many frames, then lets them go.
+	protected static void Hold(string keys, int frames) {
+		string[] held = keys.Split('+');
+		Host.Press(held);
+		Host.Frame(frames);
+		Host.Release(held);
+	}
+
+	protected static int Started(string sound) {
+		return AudioController.started.Count(s => s == sound);
+	}
+}
