@@ -14,7 +14,7 @@ public static class Room {
 		Wall("WallBottom", 160, 0, 320, 16);
 		Wall("WallTop", 160, 240, 320, 16);
 		Plant(150, 100);
-		Box(100, 160, Pushable.Sizes.medium);
+		Box(200, 160, Pushable.Sizes.medium);
 		Cat(240, 60);
 		GameObject restart = Make("RestartEffect", null, 160, 120);
 		restart.AddComponent<Animation>();

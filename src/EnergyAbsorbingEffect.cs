@@ -101,7 +101,7 @@ public class EnergyAbsorbingEffect : MonoBehaviour {
 				renderer.enabled = true;
 				// Only x is changed, so the particles keep their own y and z.
 				particleEnginePlayer.gameObject.transform.SetX(particleEnginePosition.gameObject.transform.position.x);
-				if (!AudioController.IsPlaying("start")) {
+				if (!AudioController.IsPlaying("star")) {
 					AudioController.Play("star");
 				}
 			} else {
@@ -114,7 +114,7 @@ public class EnergyAbsorbingEffect : MonoBehaviour {
 				catTakingEnergy = true;
 				renderer.enabled = true;
 				particleEngineCat.gameObject.transform.SetX(particleEnginePosition.gameObject.transform.position.x);
-				if (!AudioController.IsPlaying("start")) {
+				if (!AudioController.IsPlaying("star")) {
 					AudioController.Play("star");
 				}
 			} else {

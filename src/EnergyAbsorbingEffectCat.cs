@@ -63,7 +63,7 @@ public class EnergyAbsorbingEffectCat : MonoBehaviour {
 			renderer.enabled = true;
 			particleEngine.gameObject.SetActive(true);
 			if (!catScript.isGhost ) {
-				if (!AudioController.IsPlaying("start")) {
+				if (!AudioController.IsPlaying("star")) {
 					AudioController.Play("star");
 				}
 			}
@@ -76,7 +76,7 @@ public class EnergyAbsorbingEffectCat : MonoBehaviour {
 				renderer.enabled = true;
 				particleEngine.gameObject.SetActive(true);
 				if (!catScript.isGhost ) {
-					if (!AudioController.IsPlaying("start")) {
+					if (!AudioController.IsPlaying("star")) {
 						AudioController.Play("star");
 					}
 				}

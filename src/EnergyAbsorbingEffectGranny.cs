@@ -96,7 +96,7 @@ public class EnergyAbsorbingEffectGranny : MonoBehaviour {
         if (grannyEnergy.isEnergyTransfer) {
             renderer.enabled = true;
             particleEngineCat.gameObject.transform.SetX(particleEnginePosition.gameObject.transform.position.x);
-            if (!AudioController.IsPlaying("start")) {
+            if (!AudioController.IsPlaying("star")) {
 				AudioController.Play("star");
 			}
         } else {
@@ -117,7 +117,7 @@ public class EnergyAbsorbingEffectGranny : MonoBehaviour {
                 
                 // This points the shared particle object at this grandmother.
                 playerLookAt.objToLookAt = gameObject;
-                if (!AudioController.IsPlaying("start")) {
+                if (!AudioController.IsPlaying("star")) {
 					AudioController.Play("star");
 				}
 			} else {
@@ -138,7 +138,7 @@ public class EnergyAbsorbingEffectGranny : MonoBehaviour {
 				catTakingEnergy = true;
 				renderer.enabled = true;
 				particleEngineCat.gameObject.transform.SetX(particleEnginePosition.gameObject.transform.position.x);
-				if (!AudioController.IsPlaying("start")) {
+				if (!AudioController.IsPlaying("star")) {
 					AudioController.Play("star");
 				}
 			} else {

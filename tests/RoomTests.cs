@@ -1,0 +1,103 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The jobs of the example's room, run in the room the start builds.
+/// </summary>
+public class RoomTests : SceneTest {
+	readonly PlayerController player;
+
+	public RoomTests() {
+		Host.AddLevel(Room.Name, Room.Build);
+		Host.LoadLevel(Room.Name);
+		player = Find<PlayerController>("Player");
+	}
+
+	[Fact]
+	public void GrabsTheBoxItFacesAndPullsItUntilItsEnergyRunsLow() {
+		player.transform.position = new Vector3(182, 160, 0);
+		player.energy = 1;
+		player.facing = Direction.Right;
+		Pushable box = Find<Pushable>("Box");
+
+		Host.Press("z");
+		Host.Frame(2);
+		Assert.True(box.grabbed);
+		Assert.Same(player.transform, box.transform.parent);
+		Assert.Equal(40, player.playerSpeed);
+
+		Host.Press("left");
+		Host.Frame(10);
+		Assert.Equal(182 - 10 * 40 / 30f, player.transform.position.x, 2);
+		Assert.Equal(player.transform.position.x + 18, box.transform.position.x, 2);
+		Assert.Equal(1, Started("push_medium"));
+		Assert.InRange(player.energy, 0.85f, 0.95f);
+
+		Host.Frame(60);
+		Assert.Equal(0.5f, player.energy);
+		Assert.Null(box.transform.parent);
+		Assert.False(box.grabbed);
+		Assert.Equal(60, player.playerSpeed);
+	}
+
+	[Fact]
+	public void ReleasingZLetsTheBoxGo() {
+		player.transform.position = new Vector3(182, 160, 0);
+		player.energy = 1;
+		player.facing = Direction.Right;
+		Pushable box = Find<Pushable>("Box");
+		Host.Press("z");
+		Host.Frame(2);
+		Host.Press("left");
+		Host.Frame(3);
+
+		Host.Release("z");
+		Host.Frame(3);
+		Assert.Null(box.transform.parent);
+		Assert.False(box.grabbed);
+		Assert.Equal(60, player.playerSpeed);
+		float boxX = box.transform.position.x;
+		Host.Frame(3);
+		Assert.Equal(boxX, box.transform.position.x);
+	}
+
+	[Fact]
+	public void AbsorbsThePlantWhileSpaceIsHeld() {
+		EnergyAbsorbDead plant = Find<EnergyAbsorbDead>("PlantDead");
+		GameObject graphic = GameObject.Find("AbsorbingGraphic");
+		Hold("right", 20);
+		Assert.True(player.isGhost);
+
+		Host.Press("space");
+		Host.Frame(10);
+		Assert.Equal(0.5f + 10 / 60f, player.energy, 3);
+		Assert.Equal(10 / 60f, plant.energy, 3);
+		Assert.True(player.glowOn);
+		Assert.True(player.sucking);
+		Assert.True(graphic.renderer.enabled);
+		Color tint = graphic.GetComponent<tk2dAnimatedSprite>().color;
+		Assert.Equal(196 / 255f, tint.r, 3);
+		Assert.Equal(57 / 255f, tint.b, 3);
+		Assert.Equal(GameObject.Find("EnergyParticlePosition").transform.position.x, GameObject.Find("EnergyParticlePlayer").transform.position.x);
+		Assert.Equal(1, Started("suck"));
+		Assert.Equal(1, Started("star"));
+
+		Host.Frame(30);
+		Assert.Equal(1, player.energy);
+		Assert.Equal(0.5f, plant.energy, 1);
+		Assert.False(player.glowOn);
+
+		player.energy = 0.5f;
+		Host.Frame(40);
+		Assert.Equal(1, plant.energy);
+		Assert.True(plant.isDead);
+		Assert.False(player.glowOn);
+	}
+
+	[Fact]
+	public void AGhostWalksThroughTheWall() {
+		Hold("left", 60);
+		Assert.True(player.isGhost);
+		Assert.Equal(-20, player.transform.position.x, 3);
+	}
+}
