@@ -35,26 +35,42 @@ public static class Room {
 		return box;
 	}
 
-	// The raycasters read their markers from the children of the object's first child.
-	public static void RayPoints(GameObject owner, float half) {
-		GameObject points = Make("RayPoints", owner.transform, 0, 0);
-		Make("Top", points.transform, 0, half).tag = "raycastTop";
-		Make("Bottom", points.transform, 0, -half).tag = "raycastBottom";
-		Make("Left", points.transform, -half, 0).tag = "raycastLeft";
-		Make("Right", points.transform, half, 0).tag = "raycastRight";
+	// The raycasters read their markers from the children of the object's first child: two on each
+	// side of a box of that half width.
+	public static Transform RayPoints(GameObject owner, float half) {
+		Transform points = Make("RayPoints", owner.transform, 0, 0).transform;
+		float inset = half - 2;
+		Make("LeftCeiling", points, -inset, half).tag = "raycastTop";
+		Make("RightCeiling", points, inset, half).tag = "raycastTop";
+		Make("LeftFloor", points, -inset, -half).tag = "raycastBottom";
+		Make("RightFloor", points, inset, -half).tag = "raycastBottom";
+		Make("LeftWallTop", points, -half, inset).tag = "raycastLeft";
+		Make("LeftWallBottom", points, -half, -inset).tag = "raycastLeft";
+		Make("RightWallTop", points, half, inset).tag = "raycastRight";
+		Make("RightWallBottom", points, half, -inset).tag = "raycastRight";
+		return points;
 	}
 
 	public static GameObject Player(float x, float y, float energy) {
 		GameObject player = Make("Player", null, x, y);
 		player.tag = "Player";
-		RayPoints(player, 8);
+		Transform points = RayPoints(player, 8);
 		PlayerController controller = player.AddComponent<PlayerController>();
 		controller.playerSpeed = 60;
 		controller.energy = energy;
 		controller.energyDrainSpeed = 0.01f;
 		controller.maxAnimSpeed = 14;
 		controller.facing = Direction.Down;
-		player.AddComponent<SpritePhysics>().rayDistance = 2;
+		SpritePhysics physics = player.AddComponent<SpritePhysics>();
+		physics.rayDistance = 2;
+		physics.leftFloorStart = points.FindChild("LeftFloor").gameObject;
+		physics.rightFloorStart = points.FindChild("RightFloor").gameObject;
+		physics.leftCeilingStart = points.FindChild("LeftCeiling").gameObject;
+		physics.rightCeilingStart = points.FindChild("RightCeiling").gameObject;
+		physics.leftWallTopStart = points.FindChild("LeftWallTop").gameObject;
+		physics.leftWallBottomStart = points.FindChild("LeftWallBottom").gameObject;
+		physics.rightWallTopStart = points.FindChild("RightWallTop").gameObject;
+		physics.rightWallBottomStart = points.FindChild("RightWallBottom").gameObject;
 		player.AddComponent<DirectionRaycastingPlayer>().rayDistance = 2;
 		player.AddComponent<CalculateVelocity>();
 		player.AddComponent<tk2dAnimatedSprite>();
@@ -126,7 +142,7 @@ public static class Room {
 		script.distanceLimit = 24;
 		script.catRadius = 40;
 		script.maxAnimSpeed = 10;
-		script.smoothTime = 3;
+		script.smoothTime = 1.5f;
 		Make("CatSprite", cat.transform, 0, 0).AddComponent<tk2dAnimatedSprite>();
 		Make("CatSpriteEnergy", cat.transform, 0, 0).AddComponent<tk2dAnimatedSprite>();
 		Make("LoveEffect", cat.transform, 0, 12).AddComponent<MeshRenderer>().enabled = false;
@@ -134,6 +150,20 @@ public static class Room {
 		energy.AddComponent<tk2dSprite>();
 		AddBox(energy, 16, 16, true);
 		energy.AddComponent<CatEnergyManager>();
+		GameObject ghost = Make("CatGhost", cat.transform, 0, 0);
+		ghost.AddComponent<tk2dAnimatedSprite>();
+		ghost.AddComponent<CatGhost>().oppacityLimit = 0.4f;
+		AddBox(Make("CatEnergyAbsorbing", cat.transform, 0, 0), 16, 16, true);
+		GameObject glow = Make("CatAbsorbingGraphic", cat.transform, 0, 0);
+		glow.AddComponent<tk2dAnimatedSprite>();
+		glow.AddComponent<Animation>();
+		glow.AddComponent<EnergyAbsorbingCat>();
+		GameObject effect = Make("CatAbsorbEffect", cat.transform, 0, 0);
+		effect.AddComponent<tk2dSprite>();
+		AddBox(effect, 16, 16, true);
+		EnergyAbsorbingEffectCat effectScript = effect.AddComponent<EnergyAbsorbingEffectCat>();
+		effectScript.energyAbsorb = energy;
+		effectScript.particleEngine = Make("CatEnergyParticle", effect.transform, -4, 4);
 		return cat;
 	}
 }

@@ -97,6 +97,14 @@ public class SpritePhysics : MonoBehaviour {
 			checkCollision();
 		} 
 
+		LFloorRay = new Ray(leftFloorStart.transform.position, Vector3.down);
+		RFloorRay = new Ray(rightFloorStart.transform.position, Vector3.down);
+		LCeilingRay = new Ray(leftCeilingStart.transform.position, Vector3.up);
+		RCeilingRay = new Ray(rightCeilingStart.transform.position, Vector3.up);
+		LWallTopRay = new Ray(leftWallTopStart.transform.position, Vector3.left);
+		LWallBottomRay = new Ray(leftWallBottomStart.transform.position, Vector3.left);
+		RWallTopRay = new Ray(rightWallTopStart.transform.position, Vector3.right);
+		RWallBottomRay = new Ray(rightWallBottomStart.transform.position, Vector3.right);
 		checkTriggers ();
 
 		if (player.disableCollisions) {
