@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class tk2dSprite : MonoBehaviour {
-	static readonly List<string> collection = new List<string>();
+	static readonly List<string> collection = new List<string> { "" };
 
 	public Color color = Color.white;
 	public int spriteId;
