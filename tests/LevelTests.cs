@@ -129,4 +129,31 @@ public class LevelTests : SceneTest {
 		Assert.NotNull(GameObject.Find("NextLevel"));
 		Assert.Null(GameObject.Find("Player"));
 	}
+
+	[Fact]
+	public void ReleasingRReloadsTheLevelBetweenTheRestartAnimations() {
+		AudioController.PlayMusic("Vegetable Glimpse Alley");
+		GameObject before = GameObject.Find("Player");
+		Hold("r", 1);
+		Host.Frame();
+		Assert.Equal(1, Started("restart_sound"));
+		Assert.True(LevelRestart.isRestarting);
+		Host.Frame();
+		Animation effect = Find<Animation>("RestartEffect");
+		Assert.True(effect.IsPlaying("restart_start"));
+		Assert.Equal(WrapMode.Clamp, effect["restart_start"].wrapMode);
+		Assert.True(Find<AudioObject>("AudioObject:Vegetable Glimpse Alley").volume < 1);
+		Host.Frame(23);
+		Assert.Same(before, GameObject.Find("Player"));
+
+		Host.Frame(2);
+		Assert.NotSame(before, GameObject.Find("Player"));
+		Assert.True(Find<Animation>("RestartEffect").IsPlaying("restart_end"));
+		Assert.True(LevelRestart.isRestarting);
+		Host.Frame(12);
+		Assert.False(LevelRestart.isRestarting);
+		Host.Frame(40);
+		Assert.True(AudioController.IsPlaying("Vegetable Glimpse Alley"));
+		Assert.Equal(2, Started("Vegetable Glimpse Alley"));
+	}
 }

@@ -25,6 +25,20 @@ public class TowerTests : SceneTest {
 		GameObject tip = Room.Make("TipCollision", elevator.transform, 0, -159);
 		Room.AddBox(tip, 16, 16, false);
 		tip.AddComponent<tongueElevatorTip>();
+		Room.AddBox(Room.Make("CollisionTongueLeft", elevator.transform, -16, -159), 4, 16, false);
+		Room.AddBox(Room.Make("CollisionTongueRight", elevator.transform, 16, -159), 4, 16, false);
+		GameObject side = Room.Make("TongueSideFloor2", null, 183, 123);
+		Room.AddBox(side, 24, 16, false);
+		side.AddComponent<AudioSource>();
+		tongueCollisionSides sides = side.AddComponent<tongueCollisionSides>();
+		sides.isRamp = true;
+		sides.rampObj = Room.Make("RampFloor2", null, 160, 123);
+		sides.rampObj.AddComponent<tk2dSprite>();
+		sides.floorMask = Room.Make("FloorMask", null, 0, 0);
+		sides.minDiagonalLimit = 110;
+		sides.maxDiagonalLimit = 135;
+		sides.elevatorStop = 287;
+		Room.AddBox(Room.Make("Floor2Collision", null, 160, 104), 16, 8, false).gameObject.AddComponent<FloorCollision>();
 		GameObject top = Room.Make("AnimTopManager", null, 0, 400);
 		top.AddComponent<AudioSource>();
 		foreach (string name in new[] { "tongueinmouth", "tongueCircle", "tongueShape", "PoleParent", "MonsterBody" })
@@ -127,5 +141,118 @@ public class TowerTests : SceneTest {
 		Assert.True(doorway.activeSelf);
 		Host.Frame(1);
 		Assert.False(doorway.activeSelf);
+	}
+
+	[Fact]
+	public void RidingTheTipWithUpRaisesElevatorPlayerAndCameraUntilTheirLimits() {
+		LevelLoadManager.Instance.Floor = "floor1";
+		Host.LoadLevel("tower");
+		Transform elevator = Find<Transform>("TongueElevatorParent");
+		PlayerController player = Find<PlayerController>("Player");
+		Animation tongue = Find<Animation>("tongueinmouth");
+		Host.Frame(2);
+		Assert.True(Find<tongueElevatorTip>("TipCollision").playerOn);
+
+		Host.Press("up");
+		Host.Frame(30);
+		Assert.Equal(237, elevator.position.y, 2);
+		Assert.Equal(72, player.transform.position.y, 2);
+		Assert.Same(elevator, player.transform.parent);
+		Assert.True(player.lockY);
+		Assert.Equal(70, Find<Transform>("tk2dCamera").position.y);
+		Assert.True(GameObject.Find("CollisionTongueLeft").activeSelf);
+		Assert.True(tongue.IsPlaying("Tongue_anim_test"));
+		Assert.Equal(-1, tongue["Tongue_anim_test"].speed);
+		Assert.Equal(1, Find<Animation>("PoleParent")["poles"].speed);
+		Assert.True(AudioController.IsPlaying("tongue_elevator_sound"));
+
+		Host.Release("up");
+		Host.Frame();
+		Assert.Equal(0, tongue["Tongue_anim_test"].speed);
+		Assert.Equal(WrapMode.Once, Find<Animation>("PoleParent")["poles"].wrapMode);
+		Hold("up", 340);
+		Assert.Equal(304, Find<Transform>("tk2dCamera").position.y);
+		Assert.Equal(540, elevator.position.y);
+		Assert.True(elevator.GetComponent<tongueElevator>().topLimit);
+		Host.Press("s");
+		Host.Frame(400);
+		Assert.Equal(207, elevator.position.y);
+		Assert.Null(player.transform.parent);
+	}
+
+	[Fact]
+	public void CalledElevatorsGoAUnitAFrameToTheirStop() {
+		LevelLoadManager.Instance.Floor = "floor1";
+		Host.LoadLevel("tower");
+		Host.Frame();
+		tongueElevator elevator = Find<tongueElevator>("TongueElevatorParent");
+		elevator.callMove(287);
+		Assert.Equal(208, elevator.transform.position.y);
+		Host.Frame(78);
+		Assert.Equal(286, elevator.transform.position.y);
+		Host.Frame();
+		Assert.Equal(287, elevator.transform.position.y);
+		Assert.False(elevator.moveing);
+
+		GameObject button = Room.Make("CallButton", null, 120, 56);
+		Room.AddBox(button, 16, 16, false);
+		button.AddComponent<callElevator>().elevatorStop = 451;
+		Find<Transform>("Player").position = new Vector3(120, 40, 0);
+		Host.Frame(2);
+		Assert.Equal(451, elevator.position);
+		Assert.True(elevator.moveing);
+
+		Object.Destroy(button);
+		Room.Make("ElevatorManager", null, 0, 0).AddComponent<ElevatorManager>();
+		Host.Frame(200);
+		Assert.Equal(207, elevator.transform.position.y);
+
+	}
+
+	[Fact]
+	public void AtTheRampAStartsTheDiagonalExitThatTheFloorEnds() {
+		LevelLoadManager.Instance.Floor = "floor1";
+		Host.LoadLevel("tower");
+		PlayerController player = Find<PlayerController>("Player");
+		Host.Frame();
+		Find<Transform>("TongueElevatorParent").position = new Vector3(183, 287, 0);
+		player.transform.position = new Vector3(183, 120, 0);
+		Host.Frame(2);
+		Assert.True(Find<tongueCollisionSides>("TongueSideFloor2").playerOn);
+		Assert.False(Find<Transform>("TongueElevatorParent").FindChild("CollisionTongueLeft").gameObject.activeSelf);
+		Assert.Equal("ramp_open", Find<tk2dSprite>("RampFloor2").CurrentSpriteName);
+		Assert.Equal(1, Started("barriere_ouvre"));
+
+		Hold("a", 1);
+		Assert.True(player.goingDownDiagonal);
+		Assert.True(player.fakeLeftKeypress);
+		Assert.Equal(107, Find<Transform>("Floor2Collision").position.y);
+		Host.Frame(3);
+		Assert.Equal(175, player.transform.position.x, 2);
+		Assert.Equal(117, player.transform.position.y, 2);
+		Host.Frame(2);
+		Assert.False(player.goingDownDiagonal);
+		Assert.False(player.fakeLeftKeypress);
+		Assert.False(player.disableCollisions);
+		Assert.Equal(104, Find<Transform>("Floor2Collision").position.y);
+	}
+
+	[Fact]
+	public void TheCameraLocksPastTheTrailHeights() {
+		LevelLoadManager.Instance.Floor = "floor1";
+		Host.LoadLevel("tower");
+		GameObject trail = Room.Make("PlayerTrail", null, 0, 340);
+		Room.Make("CamSelect", null, 0, 0).AddComponent<camSelectController>().playerTrail = trail;
+		levelSelectCam cam = Find<levelSelectCam>("tk2dCamera");
+		Host.Frame();
+		Assert.True(cam.moveUp);
+		Assert.True(cam.lockCam);
+		trail.transform.position = new Vector3(0, 200, 0);
+		Host.Frame();
+		Assert.False(cam.lockCam);
+		trail.transform.position = new Vector3(0, 100, 0);
+		Host.Frame();
+		Assert.True(cam.moveDown);
+		Assert.True(cam.lockCam);
 	}
 }
