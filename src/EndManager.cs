@@ -371,9 +371,7 @@ public class EndManager : MonoBehaviour {
 		copyURLSound();
 		AudioController.Play("door_appear");
 		yield return new WaitForSeconds(3.0f);
-		// Hides the main-link text, not the sound URL text; the sound URL stays until the credit
-		// window ends.
-		TextUrlCopiedOBJ.renderer.enabled = false;
+		TextSoundUrl.renderer.enabled = false;
 		yield return null;
 	}
 

@@ -16,7 +16,7 @@ public class TutorialDestroy : MonoBehaviour {
 		
 		player = findPlayerTrail.gameObject.GetComponent<PlayerController>();
 		
-		tutOBJ = GameObject.Find("tutorial");
+		tutOBJ = GameObject.Find("Tutorial");
 	}
 	
 	// Update is called once per frame

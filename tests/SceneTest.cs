@@ -15,6 +15,7 @@ public abstract class SceneTest {
 		LevelLoadManager.floorLock2 = LevelLoadManager.floorLock3 = LevelLoadManager.floorLock4 = LevelLoadManager.floorLock5 = true;
 		LevelLockManager.floor2Unlocked = LevelLockManager.floor3Unlocked = LevelLockManager.floor4Unlocked = LevelLockManager.floor5Unlocked = false;
 		LevelRestart.isRestarting = false;
+		Tutorial.canShowActFrame1 = Tutorial.canShowActFrame2 = Tutorial.canShowActFrame3 = false;
 	}
 
 	protected static T Find<T>(string name) where T : Component {
