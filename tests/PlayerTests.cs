@@ -28,4 +28,38 @@ public class PlayerTests : SceneTest {
 		Assert.Equal("StandRight", sprite.CurrentClip.name);
 		Assert.False(sprite.Playing);
 	}
+
+	[Fact]
+	public void ReleasingPOOPTurnsOnTheDebugKeys() {
+		Host.AddLevel("tower", TowerTests.Tower);
+		Host.LoadLevel("tower");
+		PlayerController player = Find<PlayerController>("Player");
+		player.transform.position = new Vector3(100, 100, 0);
+		Room.Wall("Wall", 140, 100, 16, 64);
+		player.energy = 0.8f;
+		Hold("h", 1);
+		Hold("1", 1);
+		Assert.Equal(0.8f, player.energy);
+		Assert.True(LevelLoadManager.Instance.FloorLock2);
+
+		foreach (string key in new[] { "p", "o", "o", "p" }) {
+			Hold(key, 1);
+			Assert.False(EnableDebug.isDebugMode);
+		}
+		Host.Frame();
+		Assert.True(EnableDebug.isDebugMode);
+		Assert.Equal(1, Started("intro_fart"));
+
+		Hold("h", 1);
+		Assert.Equal(1, player.energy);
+		Hold("1", 1);
+		Assert.False(LevelLoadManager.Instance.FloorLock2);
+		Assert.False(LevelLoadManager.Instance.FloorLock5);
+		Assert.True(LevelLockManager.floor5Unlocked);
+
+		Hold("right", 30);
+		Assert.Equal(124, player.transform.position.x, 3);
+		Hold("left shift+right", 20);
+		Assert.Equal(162, player.transform.position.x, 3);
+	}
 }

@@ -12,6 +12,7 @@ public abstract class SceneTest {
 		Host.Reset();
 		AudioController.Reset();
 		EnableDebug.isDebugMode = EnableDebug.pressedP1 = EnableDebug.pressedO1 = EnableDebug.pressedO2 = EnableDebug.pressedP2 = false;
+		LevelLoadManager.Instance.Floor = "initiate message";
 		LevelLoadManager.floorLock2 = LevelLoadManager.floorLock3 = LevelLoadManager.floorLock4 = LevelLoadManager.floorLock5 = true;
 		LevelLockManager.floor2Unlocked = LevelLockManager.floor3Unlocked = LevelLockManager.floor4Unlocked = LevelLockManager.floor5Unlocked = false;
 		LevelRestart.isRestarting = false;

@@ -10,7 +10,7 @@ public class TowerTests : SceneTest {
 		Host.AddLevel("floor3", Floor3);
 	}
 
-	static void Tower() {
+	internal static void Tower() {
 		Room.Player(183, 40, 1);
 		GameObject cam = Room.Make("tk2dCamera", null, 0, 40);
 		cam.AddComponent<Camera>();
