@@ -90,6 +90,12 @@ public static class Room {
 		anim["zoomOut"].wrapMode = WrapMode.Once;
 		anim["grab_effect"].wrapMode = WrapMode.Loop;
 		graphic.AddComponent<EnergyAbsorbing>();
+		GameObject ghost = Make("PlayerGhost", player.transform, 0, 0);
+		ghost.AddComponent<tk2dAnimatedSprite>();
+		ghost.AddComponent<PlayerGhost>();
+		GameObject glow = Make("PlayerGlow", player.transform, 0, 0);
+		glow.AddComponent<tk2dSprite>();
+		glow.AddComponent<PlayerGlow>();
 		return player;
 	}
 

@@ -18,7 +18,11 @@ public class GrannyTests : SceneTest {
 	}
 
 	static GameObject Build(float x, float y) {
-		GameObject granny = Room.Make("Granny", null, x, y);
+		Transform group = Room.Make("GrannyFiles", null, 0, 0).transform;
+		GameObject granny = Room.Make("Granny", group, x, y);
+		GameObject ghost = Room.Make("GrannyGhost", Room.Make("GrannyGhostHolder", group, x, y).transform, 0, 0);
+		ghost.AddComponent<tk2dAnimatedSprite>();
+		ghost.AddComponent<GrannyGhost>().oppacityLimit = 0.4f;
 		granny.tag = "Pushable";
 		Room.RayPoints(granny, 8);
 		Room.AddBox(granny, 16, 16, false);
@@ -98,6 +102,8 @@ public class GrannyTests : SceneTest {
 		Assert.Equal(0.9f - 31 / 60f, catEnergy.energy, 3);
 		Assert.True(granny.GetComponent<Granny>().isGhost);
 		Assert.Equal("Trigger", granny.tag);
+		Assert.Equal("Up", Find<tk2dAnimatedSprite>("GrannyGhost").CurrentClip.name);
+		Assert.Equal(0.4f, Find<tk2dAnimatedSprite>("GrannyGhost").color.a, 3);
 
 		player.transform.position = new Vector3(224, 200, 0);
 		Host.Frame(2);

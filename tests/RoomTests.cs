@@ -65,7 +65,12 @@ public class RoomTests : SceneTest {
 	public void AbsorbsThePlantWhileSpaceIsHeld() {
 		EnergyAbsorbDead plant = Find<EnergyAbsorbDead>("PlantDead");
 		GameObject graphic = GameObject.Find("AbsorbingGraphic");
+		GameObject hidden = Room.Make("HiddenAtFullEnergy", null, 0, 0);
+		hidden.AddComponent<MeshRenderer>().enabled = false;
+		hidden.AddComponent<HideObject>();
 		Hold("right", 20);
+		Assert.True(hidden.renderer.enabled);
+		Assert.False(GameObject.Find("PlayerGlow").renderer.enabled);
 		Assert.True(player.isGhost);
 
 		Host.Press("space");
@@ -75,6 +80,8 @@ public class RoomTests : SceneTest {
 		Assert.True(player.glowOn);
 		Assert.True(player.sucking);
 		Assert.True(graphic.renderer.enabled);
+		Assert.True(GameObject.Find("PlayerGlow").renderer.enabled);
+		Assert.Equal("right_01_glow", Find<tk2dSprite>("PlayerGlow").CurrentSpriteName);
 		Color tint = graphic.GetComponent<tk2dAnimatedSprite>().color;
 		Assert.Equal(196 / 255f, tint.r, 3);
 		Assert.Equal(57 / 255f, tint.b, 3);
@@ -86,6 +93,7 @@ public class RoomTests : SceneTest {
 		Assert.Equal(1, player.energy);
 		Assert.Equal(0.5f, plant.energy, 1);
 		Assert.False(player.glowOn);
+		Assert.False(hidden.renderer.enabled);
 
 		player.energy = 0.5f;
 		Host.Frame(40);
@@ -95,9 +103,24 @@ public class RoomTests : SceneTest {
 	}
 
 	[Fact]
-	public void AGhostWalksThroughTheWall() {
+	public void AGhostWalksThroughTheWallAndShowsItsGhostLayers() {
+		GameObject trail = Room.Make("GhostTrail", null, 0, 0);
+		trail.AddComponent<tk2dAnimatedSprite>();
+		trail.AddComponent<GhostTrail>();
+		GameObject ghostWall = Room.Wall("GhostWall", 300, 200, 16, 16);
+		ghostWall.AddComponent<GhostWalls>();
 		Hold("left", 60);
 		Assert.True(player.isGhost);
 		Assert.Equal(-20, player.transform.position.x, 3);
+		Assert.Equal(0.4f, Find<tk2dAnimatedSprite>("PlayerGhost").color.a, 3);
+		Assert.Equal("Left", Find<tk2dAnimatedSprite>("PlayerGhost").CurrentClip.name);
+		Assert.Equal(0.4f, trail.GetComponent<tk2dAnimatedSprite>().color.a, 3);
+		Assert.Equal(-520, ghostWall.transform.localPosition.z);
+
+		player.energy = 0.8f;
+		Host.Frame();
+		Assert.False(player.isGhost);
+		Assert.Equal(0.2f, Find<tk2dAnimatedSprite>("PlayerGhost").color.a, 3);
+		Assert.Equal(0, ghostWall.transform.localPosition.z);
 	}
 }
