@@ -11,9 +11,7 @@ public class CatTests : SceneTest {
 	readonly CatEnergyManager catEnergy;
 
 	public CatTests() {
-		Host.AddLevel(Room.Name, Room.Build);
-		Host.LoadLevel(Room.Name);
-		player = Find<PlayerController>("Player");
+		player = LoadRoom();
 		catObj = GameObject.Find("Cat");
 		cat = catObj.GetComponent<Cat>();
 		catEnergy = Find<CatEnergyManager>("CatEnergyManager");

@@ -10,9 +10,7 @@ public class GrannyTests : SceneTest {
 	readonly EnergyAbsorbDeadGranny energy;
 
 	public GrannyTests() {
-		Host.AddLevel(Room.Name, Room.Build);
-		Host.LoadLevel(Room.Name);
-		player = Find<PlayerController>("Player");
+		player = LoadRoom();
 		granny = Build(240, 200);
 		energy = Find<EnergyAbsorbDeadGranny>("GrannyEnergyManager");
 	}

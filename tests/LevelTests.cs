@@ -8,10 +8,8 @@ public class LevelTests : SceneTest {
 	readonly PlayerController player;
 
 	public LevelTests() {
-		Host.AddLevel(Room.Name, Room.Build);
 		Host.AddLevel("next", () => new GameObject("NextLevel"));
-		Host.LoadLevel(Room.Name);
-		player = Find<PlayerController>("Player");
+		player = LoadRoom();
 		player.energy = 1;
 	}
 

@@ -8,20 +8,22 @@ public class RoomTests : SceneTest {
 	readonly PlayerController player;
 
 	public RoomTests() {
-		Host.AddLevel(Room.Name, Room.Build);
-		Host.LoadLevel(Room.Name);
-		player = Find<PlayerController>("Player");
+		player = LoadRoom();
+	}
+
+	// The player beside the box, facing it, holds z.
+	Pushable GrabBox() {
+		player.transform.position = new Vector3(182, 160, 0);
+		player.energy = 1;
+		player.facing = Direction.Right;
+		Host.Press("z");
+		Host.Frame(2);
+		return Find<Pushable>("Box");
 	}
 
 	[Fact]
 	public void GrabsTheBoxItFacesAndPullsItUntilItsEnergyRunsLow() {
-		player.transform.position = new Vector3(182, 160, 0);
-		player.energy = 1;
-		player.facing = Direction.Right;
-		Pushable box = Find<Pushable>("Box");
-
-		Host.Press("z");
-		Host.Frame(2);
+		Pushable box = GrabBox();
 		Assert.True(box.grabbed);
 		Assert.Same(player.transform, box.transform.parent);
 		Assert.Equal(40, player.playerSpeed);
@@ -42,12 +44,7 @@ public class RoomTests : SceneTest {
 
 	[Fact]
 	public void ReleasingZLetsTheBoxGo() {
-		player.transform.position = new Vector3(182, 160, 0);
-		player.energy = 1;
-		player.facing = Direction.Right;
-		Pushable box = Find<Pushable>("Box");
-		Host.Press("z");
-		Host.Frame(2);
+		Pushable box = GrabBox();
 		Host.Press("left");
 		Host.Frame(3);
 

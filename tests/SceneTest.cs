@@ -19,6 +19,13 @@ public abstract class SceneTest {
 		Tutorial.canShowActFrame1 = Tutorial.canShowActFrame2 = Tutorial.canShowActFrame3 = false;
 	}
 
+	// The example's room, as the start loads it.
+	protected static PlayerController LoadRoom() {
+		Host.AddLevel(Room.Name, Room.Build);
+		Host.LoadLevel(Room.Name);
+		return Find<PlayerController>("Player");
+	}
+
 	protected static T Find<T>(string name) where T : Component {
 		return GameObject.Find(name).GetComponent<T>();
 	}
