@@ -16,13 +16,15 @@ public static class Program {
 		while ((line = Console.ReadLine()) != null) {
 			string[] parts = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			if (parts.Length == 0) continue;
-			HashSet<string> keys = new HashSet<string>(parts[0].Split('+').Where(k => k != "-" && k != "click"));
+			string[] names = parts[0].Split('+');
+			bool click = names.Contains("click");
+			HashSet<string> keys = new HashSet<string>(names.Where(k => k != "-" && k != "click"));
 			int frames = parts.Length > 1 ? int.Parse(parts[1]) : 1;
 			Host.Release(held.Except(keys).ToArray());
 			Host.Press(keys.Except(held).ToArray());
 			held = keys;
 			for (int i = 0; i < frames; i++) {
-				if (parts[0].Split('+').Contains("click")) Host.Click();
+				if (click) Host.Click();
 				Host.Frame();
 			}
 			Console.WriteLine(Status(heard));
