@@ -77,6 +77,15 @@ public class BoxRaycastingMulti : MonoBehaviour {
         }     
     }
     
+    /// <summary>
+    /// A nearest hit on the player or exit trigger counts as no contact, even if a wall lies
+    /// behind it.
+    /// </summary>
+    protected virtual bool isNoContact(GameObject hit)
+    {
+        return hit.CompareTag("Player") || hit.CompareTag("LevelExitTrigger");
+    }
+
     void checkCollision()
     {
         //checks is any of the raypoints are currently touching any game objects
@@ -125,9 +134,7 @@ public class BoxRaycastingMulti : MonoBehaviour {
             if (Physics.Raycast(tempListBottom[i], out TileHit, (rayDistance + 0.001f)))
             {
                 collisionDown = true;
-                // A nearest hit on the player or exit trigger counts as no contact, even if a wall
-                // lies behind it.
-                if(TileHit.collider.gameObject.CompareTag("Player") || TileHit.collider.gameObject.CompareTag("LevelExitTrigger"))
+                if(isNoContact(TileHit.collider.gameObject))
                 {
                     collisionDown = false;
                 }
@@ -150,7 +157,7 @@ public class BoxRaycastingMulti : MonoBehaviour {
             if (Physics.Raycast(tempListTop[i], out TileHit, (rayDistance + 0.001f)))
             {
                 collisionUp = true;
-                if(TileHit.collider.gameObject.CompareTag("Player") || TileHit.collider.gameObject.CompareTag("LevelExitTrigger"))
+                if(isNoContact(TileHit.collider.gameObject))
                 {
                     collisionUp = false;
                 }
@@ -171,7 +178,7 @@ public class BoxRaycastingMulti : MonoBehaviour {
             if (Physics.Raycast(tempListLeft[i], out TileHit, (rayDistance + 0.001f)))
             {
                 collisionLeft = true;
-                if(TileHit.collider.gameObject.CompareTag("Player") || TileHit.collider.gameObject.CompareTag("LevelExitTrigger"))
+                if(isNoContact(TileHit.collider.gameObject))
                 {
                     collisionLeft = false;
                 }
@@ -192,7 +199,7 @@ public class BoxRaycastingMulti : MonoBehaviour {
             if (Physics.Raycast(tempListRight[i], out TileHit, (rayDistance + 0.001f)))
             {
                 collisionRight = true;
-                if(TileHit.collider.gameObject.CompareTag("Player") || TileHit.collider.gameObject.CompareTag("LevelExitTrigger"))
+                if(isNoContact(TileHit.collider.gameObject))
                 {
                     collisionRight = false;
                 }

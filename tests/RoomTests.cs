@@ -11,29 +11,45 @@ public class RoomTests : SceneTest {
 		player = LoadRoom();
 	}
 
-	// The player beside the box, facing it, holds z.
+	// The player beside the box, facing it, holds z until the scripts, a frame behind each other,
+	// no longer count the held box as a wall.
 	Pushable GrabBox() {
 		player.transform.position = new Vector3(182, 160, 0);
 		player.energy = 1;
 		player.facing = Direction.Right;
 		Host.Press("z");
-		Host.Frame(2);
+		Host.Frame(4);
 		return Find<Pushable>("Box");
 	}
 
 	[Fact]
-	public void GrabsTheBoxItFacesAndPullsItUntilItsEnergyRunsLow() {
+	public void PushesAndPullsTheBoxItFacesUntilItsEnergyRunsLow() {
 		Pushable box = GrabBox();
 		Assert.True(box.grabbed);
 		Assert.Same(player.transform, box.transform.parent);
 		Assert.Equal(40, player.playerSpeed);
 
-		Host.Press("left");
-		Host.Frame(10);
-		Assert.Equal(182 - 10 * 40 / 30f, player.transform.position.x, 2);
+		Host.Press("right");
+		Host.Frame(6);
+		Assert.Equal(182 + 6 * 40 / 30f, player.transform.position.x, 2);
 		Assert.Equal(player.transform.position.x + 18, box.transform.position.x, 2);
 		Assert.Equal(1, Started("push_medium"));
-		Assert.InRange(player.energy, 0.85f, 0.95f);
+
+		// A wall in front of the box stops the push.
+		Room.Wall("Stop", 240, 160, 16, 48);
+		Host.Frame(20);
+		Assert.True(box.collisionRight);
+		Assert.InRange(box.transform.position.x + 8, 226, 232);
+		float stopped = player.transform.position.x;
+		Host.Frame(3);
+		Assert.Equal(stopped, player.transform.position.x);
+		Host.Release("right");
+
+		Host.Press("left");
+		Host.Frame(4);
+		Assert.Equal(stopped - 4 * 40 / 30f, player.transform.position.x, 2);
+		Assert.Equal(player.transform.position.x + 18, box.transform.position.x, 2);
+		Assert.InRange(player.energy, 0.75f, 0.9f);
 
 		Host.Frame(60);
 		Assert.Equal(0.5f, player.energy);
