@@ -19,6 +19,8 @@ public static class Room {
 		GameObject restart = Make("RestartEffect", null, 160, 120);
 		restart.AddComponent<Animation>();
 		Make("LevelRestart", null, 0, 0).AddComponent<LevelRestart>();
+		// The music that LevelRestart brings back loops.
+		AudioController.GetAudioItem("Vegetable Glimpse Alley").Loop = true;
 	}
 
 	public static GameObject Make(string name, Transform parent, float x, float y) {

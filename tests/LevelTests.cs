@@ -153,5 +153,15 @@ public class LevelTests : SceneTest {
 		Host.Frame(40);
 		Assert.True(AudioController.IsPlaying("Vegetable Glimpse Alley"));
 		Assert.Equal(2, Started("Vegetable Glimpse Alley"));
+
+		// The music it brought back loops, so a second restart has it to fade and brings it back.
+		Host.Frame(70);
+		Assert.True(AudioController.IsPlaying("Vegetable Glimpse Alley"));
+		Hold("r", 1);
+		Host.Frame(2);
+		Assert.True(Find<AudioObject>("AudioObject:Vegetable Glimpse Alley").volume < 1);
+		Host.Frame(100);
+		Assert.True(AudioController.IsPlaying("Vegetable Glimpse Alley"));
+		Assert.Equal(3, Started("Vegetable Glimpse Alley"));
 	}
 }

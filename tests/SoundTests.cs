@@ -112,6 +112,8 @@ public class SoundTests : SceneTest {
 
 	[Fact]
 	public void TheSecretRoomPlaysItsMusicAndVoicesAndStopsTheAlley() {
+		AudioController.GetAudioItem("Secret_Hideout").Loop = true;
+		AudioController.GetAudioItem("Vegetable Glimpse Alley").Loop = true;
 		AudioController.PlayMusic("Vegetable Glimpse Alley");
 		Room.Make("Cat", null, 0, 0);
 		Room.Make("Room", null, 500, 500).AddComponent<SecretRoom>().isSecretRoom = true;
@@ -129,11 +131,17 @@ public class SoundTests : SceneTest {
 		Assert.False(AudioController.IsPlaying("Vegetable Glimpse Alley"));
 		Assert.Equal(229.08f, Find<Transform>("Cat").position.x);
 		Assert.Equal(165.53f, Find<Transform>("Cat").position.y);
+
+		Assert.True(AudioController.IsPlaying("Secret_Hideout"));
+		Spot<SecretRoom>("Exit", 84, 100).isSecretExit = true;
+		Host.Frame(40);
+		Assert.False(AudioController.IsPlaying("Secret_Hideout"));
 	}
 
 	[Fact]
 	public void AtTheLastDoorUpRaisesTheAlphaOfItsTop() {
 		Room.Make("door_white_top", null, 0, 300).AddComponent<MeshRenderer>();
+		AudioController.GetAudioItem("lights_loop").Loop = true;
 		Spot<LastScene>("LastDoor", 100, 116).speed = 10;
 		Material top = Find<MeshRenderer>("door_white_top").material;
 		Host.Frame(2);

@@ -35,6 +35,7 @@ public class StoryTests : SceneTest {
 		Add<BoxCollider>("HorizontalBottom");
 		IntroManager intro = Room.Make("IntroManager", null, 0, 0).AddComponent<IntroManager>();
 		intro.fadeSpeed = 100;
+		AudioController.GetAudioItem("bus_idle").Loop = true;
 		return intro;
 	}
 
@@ -113,6 +114,7 @@ public class StoryTests : SceneTest {
 			Add<Animator>(name).enabled = false;
 		foreach (string name in new[] { "frame_2", "frame_3", "IntroLogoAnim" }) Add<tk2dAnimatedSprite>(name);
 		Add<tk2dSprite>("BusEnd");
+		foreach (string loop in new[] { "idle_night_loop", "bus_idle", "End_loop" }) AudioController.GetAudioItem(loop).Loop = true;
 		GameObject end = Room.Make("EndTrigger", null, 100, 116);
 		Room.AddBox(end, 16, 16, false);
 		EndManager ending = end.AddComponent<EndManager>();

@@ -8,6 +8,7 @@ public class TowerTests : SceneTest {
 	public TowerTests() {
 		Host.AddLevel("tower", Tower);
 		Host.AddLevel("floor3", Floor3);
+		AudioController.GetAudioItem("lights_loop").Loop = true;
 	}
 
 	internal static void Tower() {
@@ -73,15 +74,19 @@ public class TowerTests : SceneTest {
 
 	[Fact]
 	public void AFloorsExitAtFullEnergyUnlocksItAndPlacesThePlayerInTheTower() {
+		// The tower lights floor 5 up, and its lights loop plays on into floor 3 until its exit.
+		LevelLoadManager.floorLock5 = false;
+		Host.LoadLevel("tower");
+		Host.Frame(70);
 		Host.LoadLevel("floor3");
-		AudioController.PlayMusic("lights_loop");
+		AudioObject lights = Find<AudioObject>("AudioObject:lights_loop");
 		Host.Frame(2);
 		Assert.Equal("floor3", LevelLoadManager.Instance.Floor);
 		Assert.False(LevelLoadManager.Instance.FloorLock3);
 		Assert.True(LevelLoadManager.Instance.FloorLock2);
 		Assert.True(Find<FadeOutEffect>("FadeOut").enabled);
 		Host.Frame(5);
-		Assert.InRange(Find<AudioObject>("AudioObject:lights_loop").volume, 0.85f, 0.95f);
+		Assert.InRange(lights.volume, 0.85f, 0.95f);
 		Assert.Equal("floor3", Application.loadedLevelName);
 		Host.Frame(12);
 		Assert.Equal("tower", Application.loadedLevelName);
@@ -93,6 +98,8 @@ public class TowerTests : SceneTest {
 		Assert.Equal(78, Find<Transform>("tk2dCamera").position.y);
 		Assert.Equal(337, Find<Transform>("TongueElevatorParent").position.y);
 		Assert.True(Find<animManager>("AnimTopManager").playFakeUp);
+		Host.Frame(45);
+		Assert.True(lights == null);
 	}
 
 	[Fact]

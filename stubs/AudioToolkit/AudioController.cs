@@ -1,6 +1,7 @@
 // Replacement for the audio toolkit, which can't be had here. Its static calls work whether or not
 // an AudioController object is in the scene; each sound plays on an AudioObject of its own, named
-// "AudioObject:<id>". There are no clips: a blank placeholder clip lasts one second unless it loops.
+// "AudioObject:<id>". There are no clips: a blank placeholder clip lasts one second unless it loops,
+// which it does when its item loops or PlayMusic starts it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -25,7 +26,7 @@ public class AudioController : MonoBehaviour {
 		DontDestroyOnLoad(go);
 		AudioObject audio = go.AddComponent<AudioObject>();
 		audio.item = GetAudioItem(audioID);
-		audio.loop = loop;
+		audio.loop = loop || audio.item.Loop;
 		audio.time = startTime - delay;
 		playing.Add(audio);
 		started.Add(audioID);
