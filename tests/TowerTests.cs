@@ -8,7 +8,6 @@ public class TowerTests : SceneTest {
 	public TowerTests() {
 		Host.AddLevel("tower", Tower);
 		Host.AddLevel("floor3", Floor3);
-		AudioController.GetAudioItem("lights_loop").Loop = true;
 	}
 
 	internal static void Tower() {
@@ -54,6 +53,7 @@ public class TowerTests : SceneTest {
 			Room.Make("HorizontalFloor" + floor + "Lock", null, 1000, 0);
 		}
 		Room.Make("LevelLockManager", null, 0, 0).AddComponent<LevelLockManager>();
+		AudioController.GetAudioItem("lights_loop").Loop = true;
 		Room.Make("SpawnManagers", null, 0, 0).AddComponent<SpawnManagers>();
 	}
 
