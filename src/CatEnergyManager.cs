@@ -39,9 +39,7 @@ public class CatEnergyManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Exact equality: if the player's energy passes 1.0 without landing on it, this stays
-		// false and draining continues.
-		if(player.GetComponent<PlayerController>().energy == 1.0f){
+		if(player.GetComponent<PlayerController>().energy >= 1.0f){
 			playerEnergyFull = true;
 		} else {
 			playerEnergyFull = false;

@@ -59,7 +59,7 @@ public class EnergyAbsorbDead : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		// Uses >= here, unlike the cat's manager, so overshooting 1.0 still counts as full.
+		// Uses >= here, so overshooting 1.0 still counts as full.
 		if(player.GetComponent<PlayerController>().energy >= 1.0f){
 			playerEnergyFull = true;
 		} else {
@@ -105,10 +105,11 @@ public class EnergyAbsorbDead : MonoBehaviour {
 				playerStats.sucking = false;
 			}
 
-			// Overrides the glow set above once this object is spent, so a dead object still lets
-			// energy run but shows no glow.
+			// Overrides the glow and sucking set above once this object is spent, so a dead object
+			// gives no energy and shows no glow.
 			if (isDead) {
 				playerStats.glowOn = false;
+				playerStats.sucking = false;
 			}
 			
 		}

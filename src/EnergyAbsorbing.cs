@@ -51,6 +51,7 @@ public class EnergyAbsorbing : MonoBehaviour {
 		}
 		
 		if (Input.GetKeyUp("space")) {
+			StopAllCoroutines();
 			anim.Play("zoomOut");
 			AudioController.Stop("suck", 0.2f);
 		}

@@ -62,6 +62,7 @@ public class EnergyAbsorbingCat : MonoBehaviour {
 		if (!catScript.sucking && !endAnim) {
 			startAnim = false;
 			endAnim = true;
+			StopAllCoroutines();
 			anim.Play("zoomOut");
 		}
 		

@@ -44,9 +44,7 @@ public class EnergyAbsorbingEffectCat : MonoBehaviour {
 		if (energyAbsorb.GetComponent<CatEnergyManager>().energy >= 1) {
 			renderer.enabled = false;
 			particleEngine.gameObject.SetActive(false);
-		}
-
-		if (catScript.sucking) {
+		} else if (catScript.sucking) {
 			renderer.enabled = true;
 		}
 		

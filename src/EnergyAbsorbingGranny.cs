@@ -57,6 +57,7 @@ public class EnergyAbsorbingGranny : MonoBehaviour {
 		if (!grannyScript.isEnergyGrabbing && !endAnim) {
 			startAnim = false;
 			endAnim = true;
+			StopAllCoroutines();
 			anim.Play("zoomOut");
 		}
 		

@@ -74,6 +74,7 @@ public class CatTests : SceneTest {
 		Assert.Equal("Cat", catObj.tag);
 		Assert.False(catObj.GetComponent<Pushable>().enabled);
 		Assert.Equal(0.4f, Find<tk2dAnimatedSprite>("CatGhost").color.a, 3);
+		Assert.Equal(1, Started("star"));
 	}
 
 	[Fact]
@@ -91,6 +92,7 @@ public class CatTests : SceneTest {
 		Assert.True(glow.IsPlaying("zoomIn"));
 		Host.Frame(20);
 		Assert.True(glow.IsPlaying("grab_effect"));
+		Assert.Equal(1, Started("star"));
 	}
 
 	[Fact]

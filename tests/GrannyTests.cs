@@ -102,6 +102,7 @@ public class GrannyTests : SceneTest {
 		Assert.Equal("Trigger", granny.tag);
 		Assert.Equal("Up", Find<tk2dAnimatedSprite>("GrannyGhost").CurrentClip.name);
 		Assert.Equal(0.4f, Find<tk2dAnimatedSprite>("GrannyGhost").color.a, 3);
+		Assert.Equal(1, Started("star"));
 
 		player.transform.position = new Vector3(224, 200, 0);
 		Host.Frame(2);

@@ -171,6 +171,10 @@ namespace UnityEngine {
 			return StartCoroutine((IEnumerator)Host.Call(this, methodName));
 		}
 
+		public void StopAllCoroutines() {
+			foreach (Coroutine co in Host.coroutines) if (co.owner == this) co.done = true;
+		}
+
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
 			Host.invokes.Add(new Host.Invoke { owner = this, method = methodName, at = Host.time + time, rate = repeatRate });
 		}
