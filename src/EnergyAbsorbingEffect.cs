@@ -67,9 +67,7 @@ public class EnergyAbsorbingEffect : MonoBehaviour {
 		}
         
         if (!onlyCat) {
-	        // Exact equality here, unlike the >= 1 used by the other scripts. A value just above 1
-	        // does not count as full.
-	        if (player.GetComponent<PlayerController>().energy == 1) {
+	        if (player.GetComponent<PlayerController>().energy >= 1) {
 	        	playerEnergyFull = true;
 	        } else {
 	        	playerEnergyFull = false;

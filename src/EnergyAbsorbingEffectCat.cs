@@ -80,9 +80,9 @@ public class EnergyAbsorbingEffectCat : MonoBehaviour {
 				}
 			}
 			
-			// Checked after the block above, so a player at exactly 1 hides the effect even while
-			// space is held.
-			if(player.GetComponent<PlayerController>().energy == 1) {
+			// Checked after the block above, so a full player hides the effect even while space is
+			// held.
+			if(player.GetComponent<PlayerController>().energy >= 1) {
 				renderer.enabled = false;
 				particleEngine.gameObject.SetActive(false);
 			}
