@@ -51,8 +51,8 @@ public class ColumnLockMechanism : MonoBehaviour
 
 		player = playerObj.GetComponent<PlayerController>();
 
-		// lockOn sets the start pose, but lockOff must also be set in the scene for the first z
-		// press to open the column.
+		// lockOn sets the start pose; a lever that starts closed is also lockOff, so the first z
+		// press opens the column.
 		if(lockOn)
 		{
 			columnSprite.Play("ColumnOpen");
@@ -64,6 +64,7 @@ public class ColumnLockMechanism : MonoBehaviour
 			columnSprite.Play("ColumnClosed");
 			columnSpriteGhost.Play("ColumnClosedGhost");
 			lockSprite.Play("ColumnMechanism_Off");
+			lockOff = true;
 		}
 
 		doorSound = gameObject.GetComponent<AudioSource>().clip;

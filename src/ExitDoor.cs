@@ -30,7 +30,7 @@ public class ExitDoor : MonoBehaviour
 		}
 		
 		// Bounds are strict on both sides, so exact boundary values such as 0.54 match no band and
-		// keep the previous frame. Energy between 0.82 and 0.86 also sets no frame.
+		// keep the previous frame.
 		if (player.energy > 0.5f && player.energy < 0.54f)
 		{
 			door.SetFrame(1); 
@@ -63,7 +63,7 @@ public class ExitDoor : MonoBehaviour
 		{
 			door.SetFrame(8); 
 		}
-		if (player.energy > 0.86f && player.energy < 0.9f)
+		if (player.energy > 0.82f && player.energy < 0.9f)
 		{
 			door.SetFrame(9); 
 		}

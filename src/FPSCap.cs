@@ -20,6 +20,7 @@ public class FPSCap : MonoBehaviour
 		}
 		
 		// The sleep never exceeds one full goal frame, about 66 ms at 15 fps.
-		Thread.Sleep((int)Mathf.Clamp(millisecondsToWait, 0, (1/goalFPS) * 1000));
+		millisecondsToWait = Mathf.Clamp(millisecondsToWait, 0, (1/goalFPS) * 1000);
+		Thread.Sleep((int)millisecondsToWait);
 	}
 }

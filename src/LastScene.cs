@@ -43,8 +43,7 @@ public class LastScene : MonoBehaviour {
 			if (Input.GetKey ("up"))
 			{
 			
-				// Alpha is not clamped here, so holding a key can push it past 0 or 1; with speed
-				// 10 it changes by 1.0 per second.
+				// With speed 10 alpha changes by 1.0 per second; it is kept within 0 and 1 below.
 				whiteAlpha.a += 0.1f*speed*Time.deltaTime;
 			}
 
@@ -52,6 +51,7 @@ public class LastScene : MonoBehaviour {
 			{
 				whiteAlpha.a -= 0.1f*speed*Time.deltaTime;
 			}
+			whiteAlpha.a = Mathf.Clamp(whiteAlpha.a, 0f, 1f);
 
 			whiteMaterial.material.color = whiteAlpha;
 		}

@@ -80,7 +80,10 @@ public class LockMechanism : MonoBehaviour {
 		if (collision.gameObject.name == "Cat") 
 		{
 			lockSprite.Play("LockMechanism_On");
-			switchGhostSprite.Play("LockMechanismGhost_On");
+			if (switchGhostSprite != null) 
+			{
+				switchGhostSprite.Play("LockMechanismGhost_On");
+			}
 			cat.onSwitch = true;
 
 			if (DoorSprite != null) 
@@ -110,7 +113,10 @@ public class LockMechanism : MonoBehaviour {
 		if (collision.gameObject.name == "Cat" && catMustStayOn == true) 
 		{
 			lockSprite.Play("LockMechanism_Off");
-			switchGhostSprite.Play("LockMechanismGhost_Off");
+			if (switchGhostSprite != null) 
+			{
+				switchGhostSprite.Play("LockMechanismGhost_Off");
+			}
 			cat.onSwitch = false;
 			// Leaving the switch wakes the cat as well as closing the doors.
 			cat.wakeUp = true;

@@ -54,8 +54,8 @@ public class MoveTo : MonoBehaviour {
 			string airKar1 = (target1.position.y-transform.position.y).ToString();
 			string airKar2 = (target2.position.y-transform.position.y).ToString();
 
-			// Arrival tolerance: within 6 units on the moving axis counts as reached, e.g. a y
-			// difference of -4 reaches, 7 does not.
+			// Arrival tolerance: within 6 units on the moving axis of the target it heads for counts
+			// as reached, e.g. a y difference of -4 reaches, 7 does not.
 			smoothStopAmount = 6;
 
 			// lockX means movement along y, so arrival is judged on y; lockY judges on x.
@@ -63,7 +63,7 @@ public class MoveTo : MonoBehaviour {
 			{
 				if((target1.position.y-transform.position.y) <=smoothStopAmount)
 				{ 
-					if((target1.position.y-transform.position.y) >=-smoothStopAmount)
+					if((target1.position.y-transform.position.y) >=-smoothStopAmount && !gotoTarget2)
 					{
 						reachedTarget1 = true;
 						// Sets waitToMove at once, so Update stops running until the pause ends.
@@ -77,7 +77,7 @@ public class MoveTo : MonoBehaviour {
 
 				if((target2.position.y-transform.position.y) <=smoothStopAmount)
 				{ 
-					if((target2.position.y-transform.position.y) >=-smoothStopAmount)
+					if((target2.position.y-transform.position.y) >=-smoothStopAmount && !gotoTarget1)
 					{
 						reachedTarget2 = true;
 						StartCoroutine(WaitBeforeMove(waitTime));
@@ -96,7 +96,7 @@ public class MoveTo : MonoBehaviour {
 				if((target1.position.x-transform.position.x) <=smoothStopAmount)
 				{ 
 
-					if((target1.position.x-transform.position.x) >=-smoothStopAmount)
+					if((target1.position.x-transform.position.x) >=-smoothStopAmount && !gotoTarget2)
 					{
 						reachedTarget1 = true;
 						StartCoroutine(WaitBeforeMove(waitTime));
@@ -109,7 +109,7 @@ public class MoveTo : MonoBehaviour {
 				
 				if((target2.position.x-transform.position.x) <=smoothStopAmount)
 				{ 
-					if((target2.position.x-transform.position.x) >=-smoothStopAmount)
+					if((target2.position.x-transform.position.x) >=-smoothStopAmount && !gotoTarget1)
 					{
 						reachedTarget2 = true;
 						StartCoroutine(WaitBeforeMove(waitTime));

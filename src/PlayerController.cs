@@ -97,10 +97,10 @@ public class PlayerController : MonoBehaviour {
 			// needs the one before it.
 			if(Input.GetKeyUp("p")) {EnableDebug.pressedP1 = true;}
 			if(Input.GetKeyUp("o")) {
-				if(EnableDebug.pressedP1 == true) {EnableDebug.pressedO1 = true;}
+				if(EnableDebug.pressedO1 == true) {EnableDebug.pressedO2 = true;}
 			}
 			if(Input.GetKeyUp("o")) {
-				if(EnableDebug.pressedO1 == true) {EnableDebug.pressedO2 = true;}
+				if(EnableDebug.pressedP1 == true) {EnableDebug.pressedO1 = true;}
 			}
 			if(Input.GetKeyUp("p")) {
 				if(EnableDebug.pressedO2 == true) {
@@ -110,7 +110,7 @@ public class PlayerController : MonoBehaviour {
 				}
 			}
 		}
-		if(Input.GetKey("o") && EnableDebug.isDebugMode == true) {
+		if(Input.GetKeyDown("o") && EnableDebug.isDebugMode == true) {
 			AudioController.Play("Vegetable Glimpse Alley");
 			}
 		

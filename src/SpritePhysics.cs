@@ -264,7 +264,7 @@ public class SpritePhysics : MonoBehaviour {
 			}
 		}
 		
-		if(Physics.Raycast(RWallTopRay, out TileHit, rayDistance +.001f) &&  Physics.Raycast(RWallBottomRay, out TileHit, rayDistance +.001f) ){
+		if(Physics.Raycast(RWallTopRay, out TileHit, rayDistance +.001f) ||  Physics.Raycast(RWallBottomRay, out TileHit, rayDistance +.001f) ){
 			if(TileHit.collider.gameObject.CompareTag("Trigger")){
 				GetComponent<PlayerController>().collisionRight = false;
 			}

@@ -34,8 +34,8 @@ public class TalkCat : MonoBehaviour {
 
 			if(Input.GetKeyDown("z")){
 				AudioController.Play("purr");
-				// Each Z press starts a new heart coroutine; an earlier one can hide the heart
-				// before a later one's 2 seconds are up.
+				// Each Z press starts the heart's 2 seconds afresh.
+				StopAllCoroutines();
 				StartCoroutine(ShowHeart());
 			}
 

@@ -9,6 +9,7 @@ public class TranslateObject : MonoBehaviour {
 	public float translateSpeed;
 	
 	public bool move = false;
+	private bool translating;
 
 	// Use this for initialization
 	void Start () {
@@ -17,14 +18,15 @@ public class TranslateObject : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(move){
-			// Each start moves the object at once. The wait afterwards delays nothing, so the
-			// object shifts by (x, y) every frame while move is true.
+		if(move && !translating){
+			// Each start moves the object at once; the next waits until translateSpeed seconds
+			// have passed, so a translateSpeed of 0 moves it every frame.
 			StartCoroutine("translateObject");
 		}
 	}
 	
 	IEnumerator translateObject() {
+		translating = translateSpeed > 0;
 		float oldX = transform.position.x;
 		float oldY = transform.position.y;
 		float oldZ = transform.position.z;
@@ -32,7 +34,7 @@ public class TranslateObject : MonoBehaviour {
 		oldY += y;
 		transform.position = new Vector3(oldX, oldY, oldZ);
 		yield return new WaitForSeconds(translateSpeed);
-		
+		translating = false;
 	}
 
 }

@@ -300,9 +300,9 @@ public class animManager : MonoBehaviour
 	
 	void pauseAnimation()
 	{
-		// The && binds tighter than ||, so this pauses either when neither arrow is held or at the
-		// top limit; w and s alone do not keep it running.
-		if(!Input.GetKey("up") && !Input.GetKey("down") || tongueElevator.topLimit)
+		// The && binds tighter than ||, so this pauses either when no up or down key is held or at
+		// the top limit.
+		if(!Input.GetKey("up") && !Input.GetKey("down") && !Input.GetKey("w") && !Input.GetKey("s") || tongueElevator.topLimit)
 		{
 			//TONGUE IN MOUTH
 			animTongueInMouth["Tongue_anim_test"].speed = 0;

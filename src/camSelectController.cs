@@ -41,7 +41,6 @@ public class camSelectController : MonoBehaviour
 		// only checks existence.
 		playerY = ((playerTrail.transform.localPosition).y);
 		
-		// Upper trigger is 324 but unlocking uses 334, so between them the lock stays as it was.
 		if(playerY >= 324)
 		{
             levelSelectCam.moveUp = true;
@@ -54,7 +53,7 @@ public class camSelectController : MonoBehaviour
             levelSelectCam.lockCam = true;
         }
 		
-		if(playerY > 134 && playerY < 334)
+		if(playerY > 134 && playerY < 324)
 		{
 			levelSelectCam.lockCam = false;
 		}

@@ -123,6 +123,8 @@ public class levelSelectCam : MonoBehaviour
 	{
 		if(tip.playerOn || moveingBottom)
 		{
+			// Latches so the move to the bottom finishes even after the player leaves the tip.
+			moveingBottom = true;
 			camSpeed = camSpeedMin;
 			
 			if(y >= (minLimitY))
@@ -130,9 +132,7 @@ public class levelSelectCam : MonoBehaviour
 				y -= camSpeed * Time.deltaTime;
 			}
 			
-			// Exact equality works only because the clamp below snaps y to minLimitY on the frame
-			// it is passed.
-			if(y == minLimitY)
+			if(y <= minLimitY)
 			{
 				moveDown = false;
 				camSpeed = camSpeedMin;

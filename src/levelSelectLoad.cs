@@ -30,6 +30,7 @@ public class levelSelectLoad: MonoBehaviour
 	public bool exitToFloor;
 	
 	public string levelName = "area1_z";
+	private bool loadingLevel;
 	
 	void Start () 
 	{
@@ -111,9 +112,12 @@ public class levelSelectLoad: MonoBehaviour
 				Debug.Log ("TELEPORT TO NEW LEVEL");
 				fadeoutObj.GetComponent<FadeOutEffect>().enabled = true;
 				
-				// Runs on every stay callback, so several load coroutines may start before the
-				// first one loads.
-				StartCoroutine("loadLevel");
+				// Runs on every stay callback, but only the first starts the load.
+				if(!loadingLevel)
+				{
+					loadingLevel = true;
+					StartCoroutine("loadLevel");
+				}
 			}
 		}
 	}

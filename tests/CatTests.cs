@@ -95,8 +95,10 @@ public class CatTests : SceneTest {
 		Assert.Equal(1, Started("star"));
 	}
 
-	[Fact]
-	public void TheCatOnTheSwitchOpensTheDoorUntilItLeaves() {
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void TheCatOnTheSwitchOpensTheDoorUntilItLeaves(bool ghostSwitch) {
 		Place(100, 200, 240, 60);
 		GameObject door = Room.Make("DoorCat", null, 60, 120);
 		tk2dAnimatedSprite doorSprite = door.AddComponent<tk2dAnimatedSprite>();
@@ -107,7 +109,7 @@ public class CatTests : SceneTest {
 		LockMechanism mechanism = lockObj.AddComponent<LockMechanism>();
 		mechanism.DoorMechanism = door;
 		mechanism.catMustStayOn = true;
-		Room.Make("LockMechanismGhostGraphic", null, 60, 200).AddComponent<tk2dAnimatedSprite>();
+		if (ghostSwitch) Room.Make("LockMechanismGhostGraphic", null, 60, 200).AddComponent<tk2dAnimatedSprite>();
 		Host.Frame();
 
 		catObj.transform.position = new Vector3(60, 214, -0.35f);

@@ -21,6 +21,13 @@ public class MotionTests : SceneTest {
 		move.waitTime = 0.5f;
 		move.target1 = Room.Make("Target1", null, 300, 0).transform;
 		move.target2 = Room.Make("Target2", null, 300, 100).transform;
+		// A slow one leaves its target after the pause, though it is still within reach of it.
+		MoveTo slow = Room.Make("SlowLift", null, 300, 0).AddComponent<MoveTo>();
+		slow.lockX = true;
+		slow.speed = 60;
+		slow.waitTime = 0.5f;
+		slow.target1 = move.target1;
+		slow.target2 = move.target2;
 		Host.Frame();
 		Assert.True(move.waitToMove);
 		Assert.Equal(10, lift.transform.position.y, 3);
@@ -28,6 +35,7 @@ public class MotionTests : SceneTest {
 		Assert.Equal(10, lift.transform.position.y, 3);
 		Host.Frame(11);
 		Assert.Equal(90, lift.transform.position.y, 3);
+		Assert.Equal(11, slow.transform.position.y, 3);
 		Assert.True(move.gotoTarget1);
 		Assert.Equal(300, lift.transform.position.x);
 		Host.Frame(25);
@@ -44,6 +52,9 @@ public class MotionTests : SceneTest {
 		TranslateObject translate = Room.Make("Translator", null, 0, 300).AddComponent<TranslateObject>();
 		translate.x = 2;
 		translate.y = -1;
+		TranslateObject stepper = Room.Make("Stepper", null, 0, 0).AddComponent<TranslateObject>();
+		stepper.x = 1;
+		stepper.translateSpeed = 0.1f;
 		Room.Make("Cat", null, 500, 500);
 		LookAtObject look = Room.Make("Looker", null, 100, 200).AddComponent<LookAtObject>();
 		Host.Frame();
@@ -51,14 +62,17 @@ public class MotionTests : SceneTest {
 		Assert.Equal(0, translate.transform.position.x);
 		Assert.True(look.transform.forward.x < -0.4f);
 
-		translate.move = true;
+		translate.move = stepper.move = true;
 		player.sucking = true;
 		Host.Frame(3);
 		Assert.Equal(6, translate.transform.position.x, 3);
+		Assert.Equal(1, stepper.transform.position.x);
 		Assert.Equal(297, translate.transform.position.y, 3);
 		Assert.Equal(0, look.transform.forward.x, 3);
 		Assert.Equal(-1, look.transform.forward.y, 3);
 		Assert.Equal(101 * (1 - 0.9f * 0.9f * 0.9f * 0.9f), follow.transform.position.x, 2);
+		Host.Frame(6);
+		Assert.Equal(2, stepper.transform.position.x);
 	}
 
 	[Fact]

@@ -182,7 +182,10 @@ public class TowerTests : SceneTest {
 		Assert.Equal(540, elevator.position.y);
 		Assert.True(elevator.GetComponent<tongueElevator>().topLimit);
 		Host.Press("s");
-		Host.Frame(400);
+		Host.Frame(10);
+		Assert.Equal(1, tongue["Tongue_anim_test"].speed);
+		Assert.Equal(WrapMode.Loop, Find<Animation>("PoleParent")["poles"].wrapMode);
+		Host.Frame(390);
 		Assert.Equal(207, elevator.position.y);
 		Assert.Null(player.transform.parent);
 	}
