@@ -17,8 +17,8 @@ public class MoveTo : MonoBehaviour {
 	public Transform target1;
 	public Transform target2;
 
-	private float initalXPos;
-	private float initalYPos;
+	private float initialXPos;
+	private float initialYPos;
 
 	public float waitTime;
 	public bool waitToMove;
@@ -38,12 +38,11 @@ public class MoveTo : MonoBehaviour {
 		// Disables itself without a target, so Update never uses a null target.
 		if((target1 == null) || (target2 == null))
 		{
-			MoveTo temp = GetComponent<MoveTo>();
-			temp.enabled = false;
+			GetComponent<MoveTo>().enabled = false;
 		}
 
-		initalXPos = this.gameObject.transform.position.x;
-		initalYPos = this.gameObject.transform.position.y;
+		initialXPos = this.gameObject.transform.position.x;
+		initialYPos = this.gameObject.transform.position.y;
 		waitToMove = false;
 		speedMax = speed;
 	}
@@ -51,8 +50,8 @@ public class MoveTo : MonoBehaviour {
 
 		if(waitToMove == false)
 		{
-			string airKar1 = (target1.position.y-transform.position.y).ToString();
-			string airKar2 = (target2.position.y-transform.position.y).ToString();
+			string distanceToTarget1 = (target1.position.y-transform.position.y).ToString();
+			string distanceToTarget2 = (target2.position.y-transform.position.y).ToString();
 
 			// Arrival tolerance: within 6 units on the moving axis of the target it heads for counts
 			// as reached, e.g. a y difference of -4 reaches, 7 does not.
@@ -135,8 +134,8 @@ public class MoveTo : MonoBehaviour {
 				gotoTarget2 = false;
 			}
 
-			Debug.Log ("Distance between object and target1 : "+airKar1);
-			Debug.Log ("Distance between object and target2 : "+airKar2);
+			Debug.Log ("Distance between object and target1 : "+distanceToTarget1);
+			Debug.Log ("Distance between object and target2 : "+distanceToTarget2);
 			
 			if(gotoTarget1)
 			{
