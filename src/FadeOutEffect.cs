@@ -12,7 +12,7 @@ public class FadeOutEffect : MonoBehaviour
 	
 	void Start () 
 	{
-		((MeshRenderer)GetComponent<MeshRenderer>()).enabled = true;
+		GetComponent<MeshRenderer>().enabled = true;
 		c = renderer.material.color;
 		// This change is made to a local copy only and is never written back to the material.
 		c.a = 0;

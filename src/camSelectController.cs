@@ -39,7 +39,7 @@ public class camSelectController : MonoBehaviour
     {
 		// playerTrail is never assigned here, so it must be set in the inspector; the lookup above
 		// only checks existence.
-		playerY = ((playerTrail.transform.localPosition).y);
+		playerY = playerTrail.transform.localPosition.y;
 		
 		if(playerY >= 324)
 		{

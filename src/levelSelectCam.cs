@@ -100,7 +100,7 @@ public class levelSelectCam : MonoBehaviour
 		}
 		
 		//Round
-		y = (int) Mathf.Round( y );
+		y = Mathf.Round( y );
 		
 		//Limit
 		if(y >= (maxLimitY))
