@@ -66,7 +66,7 @@ public class BoxRaycastingMulti : MonoBehaviour {
     void getRays()
     {  
         //Goes through all the children of the BoxRayCasting Object, and adds them to a list of GameObjects, this is then used to calculate ray starting positions and directions
-        List<GameObject> rayPointHolder = base.gameObject.GetChildren();
+        List<GameObject> rayPointHolder = gameObject.GetChildren();
         // Only the children of the first child are ray markers; with no child this index throws.
         List<GameObject> ObjectList = rayPointHolder[0].GetChildren();
    
@@ -103,25 +103,25 @@ public class BoxRaycastingMulti : MonoBehaviour {
         {       
             if (rayPoints[i].gameObject.tag == "raycastBottom")
             {
-                tempListBottom.Add(new Ray(new Vector3(rayPoints[i].gameObject.transform.position.x,rayPoints[i].gameObject.transform.position.y, base.gameObject.transform.position.z), Vector3.down));
+                tempListBottom.Add(new Ray(new Vector3(rayPoints[i].gameObject.transform.position.x,rayPoints[i].gameObject.transform.position.y, gameObject.transform.position.z), Vector3.down));
             }
 
             if (rayPoints[i].gameObject.tag == "raycastTop")
             {
-                tempListTop.Add(new Ray(new Vector3(rayPoints[i].gameObject.transform.position.x, rayPoints[i].gameObject.transform.position.y, base.gameObject.transform.position.z), Vector3.up));
+                tempListTop.Add(new Ray(new Vector3(rayPoints[i].gameObject.transform.position.x, rayPoints[i].gameObject.transform.position.y, gameObject.transform.position.z), Vector3.up));
 
             }
 
             if (rayPoints[i].gameObject.tag == "raycastLeft")
             {
-                tempListLeft.Add(new Ray(new Vector3(rayPoints[i].gameObject.transform.position.x, rayPoints[i].gameObject.transform.position.y, base.gameObject.transform.position.z), Vector3.left));
+                tempListLeft.Add(new Ray(new Vector3(rayPoints[i].gameObject.transform.position.x, rayPoints[i].gameObject.transform.position.y, gameObject.transform.position.z), Vector3.left));
  
 
             }
 
             if (rayPoints[i].gameObject.tag == "raycastRight")
             {
-                tempListRight.Add(new Ray(new Vector3(rayPoints[i].gameObject.transform.position.x, rayPoints[i].gameObject.transform.position.y, base.gameObject.transform.position.z), Vector3.right));
+                tempListRight.Add(new Ray(new Vector3(rayPoints[i].gameObject.transform.position.x, rayPoints[i].gameObject.transform.position.y, gameObject.transform.position.z), Vector3.right));
 
 
             }

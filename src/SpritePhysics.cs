@@ -133,7 +133,7 @@ public class SpritePhysics : MonoBehaviour {
 			player.collisionLeft = true;
 		}
 		if(playerRaycasting.collisionRight){
-			player.collisionRight = true;;
+			player.collisionRight = true;
 		}
 
 		if(playerRaycasting.collidedPushable != null){
@@ -150,7 +150,7 @@ public class SpritePhysics : MonoBehaviour {
 			player.collisionDown = false;
 		}
 		if(playerRaycasting.collidedPushable.GetComponent<Pushable>().playerDown){
-			player.collisionUp = false;;
+			player.collisionUp = false;
 		}
 		}//end if grabbing
 			// The block's own contacts are added, so the player cannot move it into something
@@ -181,7 +181,7 @@ public class SpritePhysics : MonoBehaviour {
 				player.collisionRight = true;
 			}
 			if(playerRaycasting.collidedWith.GetComponent<Pushable>().playerRight){
-				player.collisionLeft = true;;
+				player.collisionLeft = true;
 			}
 		
 		}
@@ -211,7 +211,7 @@ public class SpritePhysics : MonoBehaviour {
 			player.collisionLeft = false;
 		}
 		if(!playerRaycasting.collisionRight){
-			player.collisionRight = false;;
+			player.collisionRight = false;
 		}
 		}
 		//reset player collisions is player isGhost
@@ -235,7 +235,7 @@ public class SpritePhysics : MonoBehaviour {
 					player.collisionLeft = false;
 				}
 				if(!playerRaycasting.collisionRight && !playerRaycasting.collidedPushable.GetComponent<Pushable>().collisionRight){
-					player.collisionRight = false;;
+					player.collisionRight = false;
 				}
 		}
 		}
