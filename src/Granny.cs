@@ -54,8 +54,8 @@ public class Granny : MonoBehaviour
 		sprite = grannyObj.gameObject.GetComponent<tk2dAnimatedSprite>();
 		
 		//get the Prefab object children
-		GameObject tempObj = gameObject.transform.FindChild("EnergyAbsorbFiles").gameObject;
-		grannyGlowObj = tempObj.gameObject.transform.FindChild("AbsorbEffect").gameObject;
+		GameObject energyAbsorbFiles = gameObject.transform.FindChild("EnergyAbsorbFiles").gameObject;
+		grannyGlowObj = energyAbsorbFiles.gameObject.transform.FindChild("AbsorbEffect").gameObject;
 		if (!grannyGlowObj)
 		{
 			Debug.Log("ERROR! didn't find grannyGlowObj object in scene!!!");
@@ -75,8 +75,7 @@ public class Granny : MonoBehaviour
 		catObj = GameObject.Find("Cat");
 		
 		//get the Prefab object children
-		GameObject temp = gameObject.transform.FindChild("EnergyAbsorbFiles").gameObject;
-		grannyEnergyManager = temp.gameObject.transform.FindChild("GrannyEnergyManager").gameObject;
+		grannyEnergyManager = energyAbsorbFiles.gameObject.transform.FindChild("GrannyEnergyManager").gameObject;
 		if (!grannyEnergyManager)
 		{
 			Debug.Log("ERROR! didn't find cat sprite obj !!!");

@@ -17,8 +17,7 @@ public class GrannyGhost : MonoBehaviour
 	void Start()
 	{
 		// Expects this object's grandparent to hold a child named "Granny".
-		GameObject temp = gameObject.transform.parent.gameObject;
-		grannyObj = temp.transform.parent.FindChild("Granny").gameObject;
+		grannyObj = transform.parent.parent.FindChild("Granny").gameObject;
 		if (!grannyObj)
 		{
 			Debug.Log("ERROR! didn't find granny obj !!!");

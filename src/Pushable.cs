@@ -74,7 +74,7 @@ public class Pushable : MonoBehaviour {
 		// it is already grabbed.
 		if(playerUp || playerDown || playerRight || playerLeft) {
 			if(!grabbed) {
-				playerRaycasting.GetComponent<DirectionRaycastingPlayer>().collidedWith = this.gameObject;
+				playerRaycasting.collidedWith = this.gameObject;
 			}
 		}
 		
@@ -279,24 +279,22 @@ public class Pushable : MonoBehaviour {
 	
 	void collisionCheck() {
 		
-		DirectionRaycasting box = gameObject.GetComponent<DirectionRaycasting>();
-		
-		if(box.collisionUp == true) {
+		if(boxRays.collisionUp == true) {
 			collisionUp = true; 
 		}
 		else collisionUp = false;
 		
-		if(box.collisionDown == true) {
+		if(boxRays.collisionDown == true) {
 			collisionDown = true; 
 		}
 		else collisionDown = false;
 		
-		if(box.collisionLeft == true) {
+		if(boxRays.collisionLeft == true) {
 			collisionLeft = true; 
 		}
 		else collisionLeft = false;
 		
-		if(box.collisionRight == true) {
+		if(boxRays.collisionRight == true) {
 			collisionRight = true; 
 		}
 		else collisionRight = false;

@@ -31,7 +31,6 @@ public class TutorialCat : MonoBehaviour {
 		Debug.Log("moved cat");
 		catOBJ = GameObject.Find("CatFiles");
 		if(catOBJ.transform.childCount == 3){
-			catOBJ = GameObject.Find("CatFiles");
 			catOBJ.transform.SetLocalX(131.4129f);
 			catOBJ.transform.SetLocalY(117.2943f);
 		}else{

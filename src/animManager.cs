@@ -269,11 +269,10 @@ public class animManager : MonoBehaviour
 			
 			if(!animLipsAnim.AnimPlaying("TongueCircleDown"))
 			{
-				int add = frame;
 				// Same mirroring as the up branch, with the clip length fixed at 108 frames rather
 				// than read from the clip.
-				int invertFrame = (108 - add); //get the number of frame that the object went up
-				Debug.Log("Frame going up is : " + add + " Frame going down is : " + invertFrame);
+				int invertFrame = (108 - frame); //get the number of frame that the object went up
+				Debug.Log("Frame going up is : " + frame + " Frame going down is : " + invertFrame);
 				animLipsAnim.PlayFromFrame("TongueCircleDown", invertFrame); //play the down animation from the calculated frame
 				animLipsAnim.Resume();
 			}

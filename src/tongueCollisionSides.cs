@@ -111,7 +111,6 @@ public class tongueCollisionSides : MonoBehaviour
 		}
 		
 		{
-			float playerPositionY = player.transform.position.y;
 			// The exit only works while the player's height is strictly between the two limits of
 			// this floor.
 			if(player.transform.position.y < maxDiagonalLimit && player.transform.position.y > minDiagonalLimit)
