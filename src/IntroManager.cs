@@ -353,13 +353,13 @@ public class IntroManager : MonoBehaviour
     /// </summary>
     IEnumerator FadeOut(float time, Material material)
     {
-        float index = 0;
+        float cutoff = 0;
         float rate = 1.0f / time;
 
-        while (index < 1)
+        while (cutoff < 1)
         {
-            index += rate;
-            material.SetFloat("_Cutoff", index);
+            cutoff += rate;
+            material.SetFloat("_Cutoff", cutoff);
             yield return null;
         }
     }

@@ -63,7 +63,7 @@ public class LevelLoadManager : MonoBehaviour {
         set { floorLock5 = value; }
     }
 
-    public void DoSomeAwesomeStuff()
+    public void LogCurrentFloor()
     {
         Debug.Log("Current floor:  " + floor);
     }
@@ -98,8 +98,8 @@ public class LevelLoadManager : MonoBehaviour {
             Debug.Log("Can't find tongue elevator");
         }
 
-        GameObject tempTopLevel = GameObject.Find("AnimTopManager");
-        animMana = tempTopLevel.GetComponent<animManager>();
+        GameObject animTopManager = GameObject.Find("AnimTopManager");
+        animMana = animTopManager.GetComponent<animManager>();
 
         player.facing = Direction.Down;
 

@@ -20,7 +20,7 @@ public class Shake : MonoBehaviour
 
 	void Update(){
 		if(shake){
-			jiggleCam(1.0f, .5f);
+			jiggle(1.0f, .5f);
 		}
 		if (jiggleAmt > 0f) {
 						// The offset lies in [-jiggleAmt, jiggleAmt). The same value goes on x and
@@ -34,16 +34,16 @@ public class Shake : MonoBehaviour
 	}
 
 
-	public void jiggleCam(float amt, float duration) {
+	public void jiggle(float amt, float duration) {
 		// Clearing the flag keeps Update from restarting the shake every frame.
 		shake = false;
 						jiggleAmt = amt;
-		StartCoroutine (jiggleCam2( duration));
+		StartCoroutine (endJiggle( duration));
 				}
 		
 
 		
-		IEnumerator jiggleCam2( float duration) {
+		IEnumerator endJiggle( float duration) {
 		yield return new WaitForSeconds (duration);
 		// If shakes overlap, the earliest one to end zeroes jiggleAmt for all of them.
 		jiggleAmt = 0f;

@@ -6,7 +6,7 @@ public class SpawnManagers : MonoBehaviour {
 	void Start()
 	{
 		// Both calls assume LevelLoadManager.Instance already exists when this Start runs.
-		LevelLoadManager.Instance.DoSomeAwesomeStuff ();
+		LevelLoadManager.Instance.LogCurrentFloor ();
 		
 		LevelLoadManager.Instance.MovePlayer ();
 	}

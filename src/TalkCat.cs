@@ -18,12 +18,11 @@ public class TalkCat : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Declares a local, so the playerObj field is never assigned by this method.
-		GameObject playerObj = GameObject.Find("Player");
-		if(playerObj == null){
+		GameObject findPlayer = GameObject.Find("Player");
+		if(findPlayer == null){
 			Debug.Log("ERROR! didn't find playerTrail!!!");
 		}
-		player = playerObj.gameObject.GetComponent<PlayerController>();
+		player = findPlayer.gameObject.GetComponent<PlayerController>();
 		catHeartObj = GameObject.Find("cat_heart");
 	}
 	

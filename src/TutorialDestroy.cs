@@ -8,13 +8,13 @@ public class TutorialDestroy : MonoBehaviour {
 	public GameObject tutOBJ;
 	// Use this for initialization
 	void Start () {
-		GameObject findPlayerTrail = GameObject.Find("Player");
+		GameObject findPlayer = GameObject.Find("Player");
 		
-		if(findPlayerTrail == null){
+		if(findPlayer == null){
 			Debug.Log("ERROR! didn't find playerTrail!!!");
 		}
 		
-		player = findPlayerTrail.gameObject.GetComponent<PlayerController>();
+		player = findPlayer.gameObject.GetComponent<PlayerController>();
 		
 		tutOBJ = GameObject.Find("Tutorial");
 	}
