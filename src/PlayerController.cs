@@ -187,9 +187,8 @@ public class PlayerController : MonoBehaviour {
 		if (zValue < -0.01f) {
 			zValue = -0.01f;
 		}
-		// Subtracting a negative value adds 0.0005, so the final z is pushed slightly nearer the
-		// camera than the raw depth.
-		zValue -= -0.0005f;
+		// Pushes the final z slightly nearer the camera than the raw depth.
+		zValue += 0.0005f;
 		
 		
 		//Fake keypress functions
