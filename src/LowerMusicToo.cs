@@ -14,7 +14,7 @@ public class LowerMusicToo : MonoBehaviour {
 	void Start () {
 		MusicFind = GameObject.Find("AudioObject:Vegetable Glimpse Alley");
 		if(MusicFind!=null){
-			MusicOBJ = GameObject.Find("AudioObject:Vegetable Glimpse Alley").GetComponent<AudioObject>();
+			MusicOBJ = MusicFind.GetComponent<AudioObject>();
 		}
 	}
 	
@@ -26,7 +26,7 @@ public class LowerMusicToo : MonoBehaviour {
 			MusicFind = GameObject.Find("AudioObject:Vegetable Glimpse Alley");
 		}
 		if(MusicFind!=null){
-			MusicOBJ = GameObject.Find("AudioObject:Vegetable Glimpse Alley").GetComponent<AudioObject>();
+			MusicOBJ = MusicFind.GetComponent<AudioObject>();
 		}
 	}
 
